@@ -20,6 +20,9 @@ namespace Galaxxor {
         public const int HEIGHT = 42;
         public const int BENDER_WIDTH = 51;
         public const int BENDER_HEIGHT = 30;
+        public const int TWO_SHOT_SINGLE = 0;
+        public const int TWO_SHOT_DOUBLE = 1;
+        public const int TWO_SHOT_TRIPLE = 2;
 
         public int BONUS_STATUS;
         private Texture2D myTexture;

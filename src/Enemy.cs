@@ -2,7 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -13,6 +12,9 @@ namespace Galaxxor
     {
         public const int WIDTH = 32;
         public const int HEIGHT = 32;
+        public const int TYPE_BEE = 1;
+        public const int TYPE_BUTTERFLY = 2;
+        public const int TYPE_BOSS = 3;
 
         /// <summary>
         /// Starts off screen facing up, so a ship drawn before Init is not visible.

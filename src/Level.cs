@@ -2004,8 +2004,8 @@ namespace Galaxxor
                 if ((i == 0)
                 && (myPlayer.Missles.Count == 0)
                 && (EnemyMissles.Count == 0)
-                && (myPlayer.PLAYER_STATUS == Player.PLAYER_STATUS_ALIVE)
-                && (myBonus.BONUS_STATUS == Bonus.BONUS_STATUS_HIDDEN))
+                && (myPlayer.PLAYER_STATUS == Player.STATUS_PLAYING)
+                && (myBonus.BONUS_STATUS == Bonus.STATUS_NOT_ACTIVE))
                 {
                     LevelMode = Level.LEVEL_MODE_LEVEL_COMPLETE;
                     if (SoundOn == true) SoundBlastOff.Play();
@@ -2159,16 +2159,16 @@ namespace Galaxxor
                 HomeGridSpacingX = 35 + XBreathing;
             }
 
-            if (myPlayer.PLAYER_STATUS == Player.PLAYER_STATUS_START_FLYING)
+            if (myPlayer.PLAYER_STATUS == Player.STATUS_INTRO)
             {
                 myPlayer.LifeActivity();
                 myPlayer.Y = myPlayer.Y - 2;
                 // The player switches to ALIVE only when Y lands exactly on 570. The Y value is
                 // lowered by 2 each frame, so its parity must match 570 for this to trigger.
-                if (myPlayer.Y == 570) myPlayer.PLAYER_STATUS = Player.PLAYER_STATUS_ALIVE;
+                if (myPlayer.Y == 570) myPlayer.PLAYER_STATUS = Player.STATUS_PLAYING;
             }
 
-            if (myPlayer.PLAYER_STATUS == Player.PLAYER_STATUS_ALIVE)
+            if (myPlayer.PLAYER_STATUS == Player.STATUS_PLAYING)
             {
                 myPlayer.LifeActivity();
 
@@ -2219,7 +2219,7 @@ namespace Galaxxor
                         }
 
                         // If the bonus ship is there, you can always shoot
-                        if ((EnemiesLeft == 0) && (myBonus.BONUS_STATUS != Bonus.BONUS_STATUS_FLYING)) 
+                        if ((EnemiesLeft == 0) && (myBonus.BONUS_STATUS != Bonus.STATUS_FLYING)) 
                             ShotAllowed = false;
 
                         if (ShotAllowed == true)
@@ -2586,7 +2586,7 @@ namespace Galaxxor
             }
 
             // Did the enemy hit us?
-            if (myPlayer.PLAYER_STATUS == Player.PLAYER_STATUS_ALIVE)
+            if (myPlayer.PLAYER_STATUS == Player.STATUS_PLAYING)
             {
                 // Collisions with the player are tested only while GraceClock equals 70. Any other
                 // value makes the player immune to shots and enemy contact.
@@ -2634,7 +2634,7 @@ namespace Galaxxor
                 }
             }
 
-            if (myPlayer.PLAYER_STATUS == Player.PLAYER_STATUS_ALIVE)
+            if (myPlayer.PLAYER_STATUS == Player.STATUS_PLAYING)
             {
                 if (myPlayer.GraceClock == 70)
                 {
@@ -2715,13 +2715,13 @@ namespace Galaxxor
             // Bonus ship
             if (Score >= NextBonusScore) // Start bonus ship
             {
-                if (myBonus.BONUS_STATUS == Bonus.BONUS_STATUS_HIDDEN)
+                if (myBonus.BONUS_STATUS == Bonus.STATUS_NOT_ACTIVE)
                 {
                     SetNextBonus();
                     myBonus.StartFlying();
                 }
             }
-            if (myBonus.BONUS_STATUS == Bonus.BONUS_STATUS_FLYING)
+            if (myBonus.BONUS_STATUS == Bonus.STATUS_FLYING)
             {
                 // The bonus ship can only be hit while its X lies between -65 and 435, so part of
                 // its 130-pixel width is on screen.
@@ -2757,9 +2757,9 @@ namespace Galaxxor
                 }
             }
 
-            if (myBonus.BONUS_STATUS == Bonus.BONUS_STATUS_TRACTOR_BEAMING)
+            if (myBonus.BONUS_STATUS == Bonus.STATUS_FALLING)
             {
-                if (myPlayer.PLAYER_STATUS != Player.PLAYER_STATUS_DEATH)
+                if (myPlayer.PLAYER_STATUS != Player.STATUS_DEAD)
                 {
                     // Hit the player?
                     // sprPlayer = 32x32
@@ -2802,7 +2802,7 @@ namespace Galaxxor
                         BonusShots = BonusShots + 200;
                         // The ship is hidden immediately so the overlap cannot count as a second
                         // catch on the next frame.
-                        myBonus.BONUS_STATUS = Bonus.BONUS_STATUS_HIDDEN;
+                        myBonus.BONUS_STATUS = Bonus.STATUS_NOT_ACTIVE;
                     }
                 }
             }
@@ -2848,7 +2848,7 @@ namespace Galaxxor
             }
 
             // Deal with Player Death
-            if (myPlayer.PLAYER_STATUS == Player.PLAYER_STATUS_DEATH)
+            if (myPlayer.PLAYER_STATUS == Player.STATUS_DEAD)
             {
                 // DeathActivity returns true only when the death sequence has finished. A life is
                 // used up then, not at the moment of impact.

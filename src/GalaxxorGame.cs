@@ -64,7 +64,7 @@ namespace Galaxxor
         Level myLevel;
 
         /// <summary>
-        /// Reset whenever S is up. The branch for a fresh S press does nothing.
+        /// Reset whenever S is up, so holding S toggles the sound only once.
         /// </summary>
         bool SDown = false;
 
@@ -132,6 +132,9 @@ namespace Galaxxor
             if (!(keyboardState.IsKeyDown(Keys.S))) SDown = false;
             if ((keyboardState.IsKeyDown(Keys.S))&&(SDown == false))
             {
+                SDown = true;
+                SoundOn = !SoundOn;
+                if (myLevel != null) myLevel.SoundOn = SoundOn;
             }
 
             // Move Stars

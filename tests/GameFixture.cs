@@ -54,6 +54,12 @@ namespace Galaxxor.Tests
             for (int i = 0; i < count; i++) level.Update(new KeyboardState(keys));
         }
 
+        /// <summary>Runs frames while the condition holds, 2000 at the most.</summary>
+        public static void FramesWhile(Level level, Func<bool> condition)
+        {
+            for (int i = 0; i < 2000 && condition(); i++) level.Update(new KeyboardState());
+        }
+
         public static Player Ship(Level level) => Get<Player>(level, "myPlayer");
 
         public static Bonus BonusShip(Level level) => Get<Bonus>(level, "myBonus");

@@ -125,7 +125,7 @@ namespace Galaxxor.Tests
             Assert.Equal(Enemy.MODE_INTRO, first.Mode);
             Assert.Equal(Enemy.MODE_WAITING_IN_THE_WINGS, secondWave.Mode);
 
-            for (int i = 0; i < 2000 && first.Mode != Enemy.MODE_IN_POSITION; i++) Frames(level, 1);
+            FramesWhile(level, () => first.Mode != Enemy.MODE_IN_POSITION);
             Assert.Equal(Enemy.MODE_IN_POSITION, first.Mode);
             Frames(level, 1);
             Vector2 home = level.GetHomeGridPosition(0, 4);
@@ -134,7 +134,7 @@ namespace Galaxxor.Tests
             Frames(level, 50);
             Assert.NotEqual(home, level.GetHomeGridPosition(0, 4));
             Assert.Equal(level.GetHomeGridPosition(0, 4), new Vector2(first.X, first.Y));
-            for (int i = 0; i < 2000 && secondWave.Mode != Enemy.MODE_IN_POSITION; i++) Frames(level, 1);
+            FramesWhile(level, () => secondWave.Mode != Enemy.MODE_IN_POSITION);
             Assert.Equal(Enemy.MODE_IN_POSITION, secondWave.Mode);
         }
 
@@ -335,7 +335,7 @@ namespace Galaxxor.Tests
             Assert.Equal(Level.LEVEL_MODE_LEVEL_COMPLETE, level.LevelMode);
             Assert.True(Ship(level).Y < 570);
 
-            for (int i = 0; i < 100 && level.LevelMode == Level.LEVEL_MODE_LEVEL_COMPLETE; i++) Frames(level, 1);
+            FramesWhile(level, () => level.LevelMode == Level.LEVEL_MODE_LEVEL_COMPLETE);
             Assert.Equal(Level.LEVEL_MODE_INTRO, level.LevelMode);
             Assert.Equal(2, Get<int>(level, "CurrentLevel"));
             Assert.Equal(650, Ship(level).Y);
@@ -393,7 +393,7 @@ namespace Galaxxor.Tests
             Assert.Equal(15, Get<int>(level, "ChallengePoints"));
             Assert.Equal(0, level.Score);
 
-            for (int i = 0; i < 100 && level.LevelMode == Level.LEVEL_MODE_LEVEL_COMPLETE; i++) Frames(level, 1);
+            FramesWhile(level, () => level.LevelMode == Level.LEVEL_MODE_LEVEL_COMPLETE);
             Assert.Equal(Level.LEVEL_MODE_LEVEL_COMPLETE_SHOW_BONUS_POINTS, level.LevelMode);
             Assert.Equal(150, level.Score);
             Color[] pixels = Render(game.GraphicsDevice, batch => { batch.Begin(); level.Draw(batch); batch.End(); });
@@ -429,7 +429,7 @@ namespace Galaxxor.Tests
                 }
             }
 
-            for (int i = 0; i < 100 && level.LevelMode == Level.LEVEL_MODE_LEVEL_COMPLETE; i++) Frames(level, 1);
+            FramesWhile(level, () => level.LevelMode == Level.LEVEL_MODE_LEVEL_COMPLETE);
             Assert.Equal(Level.LEVEL_MODE_LEVEL_COMPLETE_SHOW_BONUS_POINTS, level.LevelMode);
             Assert.Equal(0, level.Score);
         }
@@ -453,7 +453,7 @@ namespace Galaxxor.Tests
             Assert.Equal(Bonus.STATUS_FALLING, bonus.BONUS_STATUS);
 
             ship.X = (int)bonus.BenderX;
-            for (int i = 0; i < 200 && bonus.BONUS_STATUS == Bonus.STATUS_FALLING; i++) Frames(level, 1);
+            FramesWhile(level, () => bonus.BONUS_STATUS == Bonus.STATUS_FALLING);
             Assert.Equal(Bonus.STATUS_NOT_ACTIVE, bonus.BONUS_STATUS);
             Assert.Equal(Bonus.TWO_SHOT_DOUBLE, level.BonusLevel);
             Assert.Equal(200, level.BonusShots);

@@ -109,6 +109,10 @@ namespace Galaxxor.Tests
             return pixels;
         }
 
+        /// <summary>Draws the stage inside a SpriteBatch Begin/End, as GalaxxorGame.Draw does.</summary>
+        public static Color[] Render(GraphicsDevice device, Level level) =>
+            Render(device, batch => { batch.Begin(); level.Draw(batch); batch.End(); });
+
         public static bool Any(Color[] pixels, int x, int y, int w, int h, Func<Color, bool> test)
         {
             for (int j = y; j < y + h; j++)

@@ -373,7 +373,7 @@ namespace Galaxxor.Tests
             Assert.True(Get<bool>(level, "LevelIsAChallengeLevel"));
             Assert.InRange(level.LevelPattern, Level.PATTERN_BONUS_1, Level.PATTERN_BONUS_3);
             level.LevelMode = Level.LEVEL_MODE_INTRO;
-            Color[] rule = Render(game.GraphicsDevice, batch => { batch.Begin(); level.Draw(batch); batch.End(); });
+            Color[] rule = Render(game.GraphicsDevice, level);
             Assert.NotEqual(Color.Black, rule[230 * 500 + 250]);
             level.LevelMode = Level.LEVEL_MODE_PLAYING;
 
@@ -396,7 +396,7 @@ namespace Galaxxor.Tests
             FramesWhile(level, () => level.LevelMode == Level.LEVEL_MODE_LEVEL_COMPLETE);
             Assert.Equal(Level.LEVEL_MODE_LEVEL_COMPLETE_SHOW_BONUS_POINTS, level.LevelMode);
             Assert.Equal(150, level.Score);
-            Color[] pixels = Render(game.GraphicsDevice, batch => { batch.Begin(); level.Draw(batch); batch.End(); });
+            Color[] pixels = Render(game.GraphicsDevice, level);
             Assert.True(Hooks.Any(pixels, 115, 130, 200, 30, c => c.R < 40 && c.G > 200 && c.B > 200), "CHALLENGE STAGE");
             Assert.True(Hooks.Any(pixels, 210, 300, 60, 30, c => c.R < 40 && c.G > 200 && c.B > 200), "points earned");
 
@@ -502,7 +502,7 @@ namespace Galaxxor.Tests
             Level level = Playing(game);
             level.Score = 1230;
             level.BonusShots = 25;
-            Color[] pixels = Render(game.GraphicsDevice, batch => { batch.Begin(); level.Draw(batch); batch.End(); });
+            Color[] pixels = Render(game.GraphicsDevice, level);
             Func<Color, bool> grey = c => c.R > 150 && c.R == c.G && c.G == c.B;
             Assert.True(Hooks.Any(pixels, 10, 10, 150, 25, grey), "score");
             Assert.True(Hooks.Any(pixels, 330, 10, 150, 25, c => c.R < 40 && c.G > 100 && c.B > 100), "stage");

@@ -1405,14 +1405,14 @@ namespace Galaxxor
                     r.Width = 60;
                     r.Height = 60;
 
-                    // The counter is advanced inside Draw, so the length of the explosion depends
-                    // on how often Draw is called, not on Update.
-                    DeathAnimation++;
-
                     if (DeathAnimation < 2) r.X = 2;
                     if ((DeathAnimation >= 2) && (DeathAnimation < 4)) r.X = 64;
                     if ((DeathAnimation >= 4) && (DeathAnimation < 6)) r.X = 126;
                     if (DeathAnimation >= 6) r.X = 188;
+
+                    // The counter is advanced inside Draw, so the length of the explosion depends
+                    // on how often Draw is called, not on Update.
+                    DeathAnimation++;
 
                     // The explosion cell is 60 pixels against a 32-pixel ship, so it is shifted up
                     // and left by 14 to sit roughly centred on the ship.

@@ -376,9 +376,9 @@ namespace Galaxxor
             if (Y >= 0)
             {
                 float X;
-                // Multiplying and then dividing by 400 leaves Y unchanged, so the left motor is
-                // simply Y clamped to 0..1. That makes it full for any Y of 1 or more.
-                X = (float)Y * (float)400;
+                // The left motor is Y / 400 clamped to 0..1: full while Y is 400 or more, then
+                // fading to nothing as the ship reaches the top.
+                X = (float)Y;
                 X /= (float)400;
                 if (X > 1.0f) X = 1.0f;
                 if (X < 0.0f) X = 0.0f;

@@ -1505,15 +1505,15 @@ namespace Galaxxor
             // 5.2 and X grows by 6*cos(60°) = 3.
             if ((Angle > 0) && (Angle < 90))
             {
-                tempangle = (double)(90 - Angle);
-                sinetemp = tempangle * 3.1415926535897931 / 180;
+                tempangle = 90 - Angle;
+                sinetemp = tempangle * System.Math.PI / 180;
                 temp = System.Math.Sin(sinetemp);
-                xtemp = (double)Speed * temp;
+                xtemp = Speed * temp;
                 Y = Y - (float)xtemp;
 
 
                 temp = System.Math.Cos(sinetemp);
-                xtemp = (double)Speed * temp;
+                xtemp = Speed * temp;
                 X = X + (float)xtemp;
 
             }
@@ -1525,14 +1525,14 @@ namespace Galaxxor
 
             if ((Angle > 90) && (Angle < 180))
             {
-                tempangle = (double)(Angle - 90);
-                sinetemp = tempangle * 3.1415926535897931 / 180;
+                tempangle = Angle - 90;
+                sinetemp = tempangle * System.Math.PI / 180;
                 temp = System.Math.Sin(sinetemp);
-                xtemp = (double)Speed * temp;
+                xtemp = Speed * temp;
                 Y = Y + (float)xtemp;
 
                 temp = System.Math.Cos(sinetemp);
-                xtemp = (double)Speed * temp;
+                xtemp = Speed * temp;
                 X = X + (float)xtemp;
 
             }
@@ -1545,14 +1545,14 @@ namespace Galaxxor
 
             if ((Angle > 180) && (Angle < 270))
             {
-                tempangle = (double)(Angle - 180);
-                sinetemp = tempangle * 3.1415926535897931 / 180;
+                tempangle = Angle - 180;
+                sinetemp = tempangle * System.Math.PI / 180;
                 temp = System.Math.Sin(sinetemp);
-                xtemp = (double)Speed * temp;
+                xtemp = Speed * temp;
                 X = X - (float)xtemp;
 
                 temp = System.Math.Cos(sinetemp);
-                xtemp = (double)Speed * temp;
+                xtemp = Speed * temp;
                 Y = Y + (float)xtemp;
 
             }
@@ -1564,14 +1564,14 @@ namespace Galaxxor
 
             if ((Angle > 270) && (Angle < 360))
             {
-                tempangle = (double)(Angle - 270);
-                sinetemp = tempangle * 3.1415926535897931 / 180;
+                tempangle = Angle - 270;
+                sinetemp = tempangle * System.Math.PI / 180;
                 temp = System.Math.Sin(sinetemp);
-                xtemp = (double)Speed * temp;
+                xtemp = Speed * temp;
                 Y = Y - (float)xtemp;
 
                 temp = System.Math.Cos(sinetemp);
-                xtemp = (double)Speed * temp;
+                xtemp = Speed * temp;
                 X = X - (float)xtemp;
 
             }

@@ -2385,21 +2385,18 @@ namespace Galaxxor
                 }
             }
 
-            foreach (Missle n in myPlayer.Missles)
+            foreach (Missle m in myPlayer.Missles)
             {
-                Missle m = n;
-                // Missiles are reference objects changed in place. The copy into m changes the
-                // list items themselves, which is allowed during foreach because the list itself
-                // is not modified.
+                // Missiles are reference objects, so they can be moved in place during foreach;
+                // the list itself is not modified.
                 m.Y = m.Y - 15;
                 if (m.Y < 0)
                 {
                     m.ToBeDeleted = true;
                 }
             }
-            foreach (Missle n in EnemyMissles)
+            foreach (Missle m in EnemyMissles)
             {
-                Missle m = n;
                 m.Y = m.Y + 5;
                 // Enemy shots are dropped only after passing Y = 700. Player shots are dropped as
                 // soon as they go above Y = 0.
@@ -2409,9 +2406,8 @@ namespace Galaxxor
                 }
             }
 
-            foreach (Missle n in myPlayer.Missles)
+            foreach (Missle m in myPlayer.Missles)
             {
-                Missle m = n;
                 for (int i = 0; i < myBugs.Length; i++)
                 {
                     // The ToBeDeleted check stops one missile from scoring more than one enemy, or
@@ -2592,9 +2588,8 @@ namespace Galaxxor
                 // value makes the player immune to shots and enemy contact.
                 if (myPlayer.GraceClock == 70)
                 {
-                    foreach (Missle n in EnemyMissles)
+                    foreach (Missle m in EnemyMissles)
                     {
-                        Missle m = n;
                         // SprPlayer = 32x32
                         Rectangle pp;
                         Rectangle mm;
@@ -2683,12 +2678,10 @@ namespace Galaxxor
                 }
             }
             // Kill missles that hit each other
-            foreach (Missle n in EnemyMissles)
+            foreach (Missle m in EnemyMissles)
             {
-                Missle m = n;
-                foreach (Missle n1 in myPlayer.Missles)
+                foreach (Missle p in myPlayer.Missles)
                 {
-                    Missle p = n1;
                     Rectangle mm;
                     Rectangle pp;
 
@@ -2727,9 +2720,8 @@ namespace Galaxxor
                 // its 130-pixel width is on screen.
                 if ((myBonus.X > -65) && ( myBonus.X < 435))
                 {
-                    foreach (Missle n1 in myPlayer.Missles)
+                    foreach (Missle p in myPlayer.Missles)
                     {
-                        Missle p = n1;
                         if (p.ToBeDeleted == false)
                         {
                             // SprBonus 130x42
@@ -2819,9 +2811,8 @@ namespace Galaxxor
             while (SpriteIsDeleted == true)
             {
                 SpriteIsDeleted = false;
-                foreach (Missle n in myPlayer.Missles)
+                foreach (Missle m in myPlayer.Missles)
                 {
-                    Missle m = n;
                     if (m.ToBeDeleted == true)
                     {
                         NewSprite = m;
@@ -2835,9 +2826,8 @@ namespace Galaxxor
             while (SpriteIsDeleted == true)
             {
                 SpriteIsDeleted = false;
-                foreach (Missle n in EnemyMissles)
+                foreach (Missle m in EnemyMissles)
                 {
-                    Missle m = n;
                     if (m.ToBeDeleted == true)
                     {
                         NewSprite = m;

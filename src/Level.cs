@@ -1995,10 +1995,10 @@ namespace Galaxxor
                 int i = 0;
                 for (int y = 0; y < myBugs.Length; y++)
                 {
-                    // The stage is complete only when every enemy is in Mode 6 and no shots remain
+                    // The stage is complete only when every enemy is dead and no shots remain
                     // in flight. The player must also be alive and the bonus ship hidden, so a
                     // flying bonus ship delays the end.
-                    if (myBugs[y].Mode != 6) i++;
+                    if (myBugs[y].Mode != Enemy.MODE_DEAD) i++;
                 }
 
                 if ((i == 0)
@@ -2078,17 +2078,17 @@ namespace Galaxxor
                 int j = 0;
                 for (int i = 0; i < myBugs.Length; i++)
                 {
-                    // Modes 1, 2 and 3 count as still arriving. The grid is treated as settled
-                    // only when no enemy is in any of them.
-                    if (myBugs[i].Mode == 1) j++;
-                    if (myBugs[i].Mode == 2) j++;
-                    if (myBugs[i].Mode == 3) j++;
+                    // Waiting, intro and homing ships count as still arriving. The grid is
+                    // treated as settled only when no enemy is in any of them.
+                    if (myBugs[i].Mode == Enemy.MODE_WAITING_IN_THE_WINGS) j++;
+                    if (myBugs[i].Mode == Enemy.MODE_INTRO) j++;
+                    if (myBugs[i].Mode == Enemy.MODE_FLYING_INTO_POSITION) j++;
                 }
                 if (j == 0)
                 {
                     AllBugsHaveReachedTheHomeGrid = true;
-                    // The first dive waits a fixed 5 seconds after the last enemy leaves Modes 1
-                    // to 3. This flag is never set back to false within a stage, so this check
+                    // The first dive waits a fixed 5 seconds after the last enemy has arrived.
+                    // This flag is never set back to false within a stage, so this check
                     // passes only once per LevelInit.
                     TimeToNextEnemyAttack = DateTime.Now.AddMilliseconds(5000);
                 }
@@ -2163,7 +2163,7 @@ namespace Galaxxor
             {
                 myPlayer.LifeActivity();
                 myPlayer.Y = myPlayer.Y - 2;
-                // The player switches to ALIVE only when Y lands exactly on 570. The Y value is
+                // The player switches to PLAYING only when Y lands exactly on 570. The Y value is
                 // lowered by 2 each frame, so its parity must match 570 for this to trigger.
                 if (myPlayer.Y == 570) myPlayer.PLAYER_STATUS = Player.STATUS_PLAYING;
             }
@@ -2210,11 +2210,11 @@ namespace Galaxxor
                     {
                         bool ShotAllowed = true;
                         int EnemiesLeft = 0;
-                        // Counts every enemy not in Mode 6, so Mode 6 is treated as gone. The same
-                        // count is used for stage completion in Update.
+                        // Counts every enemy that is not dead. The same count is used for stage
+                        // completion in Update.
                         for (int i = 0; i < myBugs.Length; i++)
                         {
-                            if (myBugs[i].Mode != 6)
+                            if (myBugs[i].Mode != Enemy.MODE_DEAD)
                                 EnemiesLeft++;
                         }
 
@@ -2317,12 +2317,12 @@ namespace Galaxxor
                     int Holdi = 0;
                     for (int i = 0; i < myBugs.Length; i++)
                     {
-                        // Only enemies in Mode 2, 3, 4 or 5 can be the source of a shot. Enemies
-                        // in any other mode never fire.
-                        if ((myBugs[i].Mode == 2) ||
-                            (myBugs[i].Mode == 3) ||
-                            (myBugs[i].Mode == 4) ||
-                            (myBugs[i].Mode == 5))
+                        // Only enemies in the intro, homing, in position or attacking can be the
+                        // source of a shot. Enemies in any other mode never fire.
+                        if ((myBugs[i].Mode == Enemy.MODE_INTRO) ||
+                            (myBugs[i].Mode == Enemy.MODE_FLYING_INTO_POSITION) ||
+                            (myBugs[i].Mode == Enemy.MODE_IN_POSITION) ||
+                            (myBugs[i].Mode == Enemy.MODE_ATTACKING))
                         {
                             z++;
                             XYHolder[z, 0] = myBugs[i].X;
@@ -2366,9 +2366,9 @@ namespace Galaxxor
                     int Holdi = 0;
                     for (int i = 0; i < myBugs.Length; i++)
                     {
-                        // Only enemies in Mode 4 are picked to start an attack. Every other mode
+                        // Only enemies in position are picked to start an attack. Every other mode
                         // is left alone.
-                        if (myBugs[i].Mode == 4)
+                        if (myBugs[i].Mode == Enemy.MODE_IN_POSITION)
                         {
                             z++;
                             BugsToLaunch[z] = i;
@@ -2412,15 +2412,15 @@ namespace Galaxxor
                 {
                     // The ToBeDeleted check stops one missile from scoring more than one enemy, or
                     // from hitting something after it has gone off screen this frame.
-                    if (myBugs[i].Mode != 6)
+                    if (myBugs[i].Mode != Enemy.MODE_DEAD)
                     {
                         if (m.ToBeDeleted == false)
                         {
                             Rectangle bb;
                             Rectangle mm;
 
-                            bb = new Rectangle((int)myBugs[i].X, (int)myBugs[i].Y, 32, 32);
-                            mm = new Rectangle(m.X, m.Y, 6, 16);
+                            bb = new Rectangle((int)myBugs[i].X, (int)myBugs[i].Y, Enemy.WIDTH, Enemy.HEIGHT);
+                            mm = new Rectangle(m.X, m.Y, Missle.WIDTH, Missle.HEIGHT);
 
                             // Make the hit box a little smaller for the Bug
                             bb.X = bb.X + 4;
@@ -2445,11 +2445,11 @@ namespace Galaxxor
 
                                     if (LevelIsAChallengeLevel == false)
                                     {
-                                        // Mode 4 hits use the lower point column and every other
-                                        // mode uses the higher one. Bee, butterfly and boss pay
-                                        // 50/80/150 against 100/160/400, and types 5 to 7 pay 160
-                                        // either way.
-                                        if (EnemyMode == 4)
+                                        // Hits in position use the lower point column and
+                                        // every other mode uses the higher one. Bee, butterfly
+                                        // and boss pay 50/80/150 against 100/160/400, and types
+                                        // 5 to 7 pay 160 either way.
+                                        if (EnemyMode == Enemy.MODE_IN_POSITION)
                                         {
                                             if (ThisEnemyType == Enemy.TYPE_BEE) Score += 50;
                                             if (ThisEnemyType == Enemy.TYPE_BUTTERFLY) Score += 80;
@@ -2510,7 +2510,7 @@ namespace Galaxxor
             int NumberOfInvincibleEnemiesAtHomeGrid = 0 ;
             for (int i = 0; i < myBugs.Length; i++)
             {
-                if (myBugs[i].Mode != 6)
+                if (myBugs[i].Mode != Enemy.MODE_DEAD)
                 {
                     if (myBugs[i].Invincible == true)
                     {
@@ -2584,9 +2584,10 @@ namespace Galaxxor
             // Did the enemy hit us?
             if (myPlayer.PLAYER_STATUS == Player.STATUS_PLAYING)
             {
-                // Collisions with the player are tested only while GraceClock equals 70. Any other
-                // value makes the player immune to shots and enemy contact.
-                if (myPlayer.GraceClock == 70)
+                // Collisions with the player are tested only while GraceClock equals
+                // MaxGraceClock. Any other value makes the player immune to shots and enemy
+                // contact.
+                if (myPlayer.GraceClock == Player.MaxGraceClock)
                 {
                     foreach (Missle m in EnemyMissles)
                     {
@@ -2594,8 +2595,8 @@ namespace Galaxxor
                         Rectangle pp;
                         Rectangle mm;
                         bool Hit;
-                        pp = new Rectangle(myPlayer.X, myPlayer.Y, 32, 32);
-                        mm = new Rectangle(m.X, m.Y, 6, 16);
+                        pp = new Rectangle(myPlayer.X, myPlayer.Y, Player.WIDTH, Player.HEIGHT);
+                        mm = new Rectangle(m.X, m.Y, Missle.WIDTH, Missle.HEIGHT);
                         Hit = false;
 
                         // Make the hit box a little smaller for the Player
@@ -2605,7 +2606,7 @@ namespace Galaxxor
                         pp.Width = pp.Width - 4;
                         if (pp.Intersects(mm)) Hit = true;
 
-                        pp = new Rectangle(myPlayer.X, myPlayer.Y, 32, 32);
+                        pp = new Rectangle(myPlayer.X, myPlayer.Y, Player.WIDTH, Player.HEIGHT);
                         pp.X = pp.X + 10;
                         pp.Y = pp.Y + 2;
                         pp.Height = pp.Height - 4;
@@ -2622,7 +2623,7 @@ namespace Galaxxor
                             if (SoundOn == true) SoundExplosion.Play();
                             // Being hit removes any shot power-up at once, along with its
                             // remaining shots.
-                            BonusLevel = 0;
+                            BonusLevel = Bonus.TWO_SHOT_SINGLE;
                             BonusShots = 0;
                         }
                     }
@@ -2631,19 +2632,19 @@ namespace Galaxxor
 
             if (myPlayer.PLAYER_STATUS == Player.STATUS_PLAYING)
             {
-                if (myPlayer.GraceClock == 70)
+                if (myPlayer.GraceClock == Player.MaxGraceClock)
                 {
                     for (int i = 0; i < myBugs.Length; i++)
                     {
-                        if (myBugs[i].Mode != 6)
+                        if (myBugs[i].Mode != Enemy.MODE_DEAD)
                         {
                             // SprPlayer 32x32
                             // SprBee 32x32
                             Rectangle pp;
                             Rectangle bb;
                             bool Hit;
-                            pp = new Rectangle(myPlayer.X, myPlayer.Y, 32, 32);
-                            bb = new Rectangle((int)myBugs[i].X, (int)myBugs[i].Y, 32, 32);
+                            pp = new Rectangle(myPlayer.X, myPlayer.Y, Player.WIDTH, Player.HEIGHT);
+                            bb = new Rectangle((int)myBugs[i].X, (int)myBugs[i].Y, Enemy.WIDTH, Enemy.HEIGHT);
                             Hit = false;
 
                             // Make the hit box a little smaller for the Bug and Player
@@ -2659,7 +2660,7 @@ namespace Galaxxor
                             bb.Width = bb.Width - 4;
                             if (pp.Intersects(bb)) Hit = true;
 
-                            pp = new Rectangle(myPlayer.X, myPlayer.Y, 32, 32);
+                            pp = new Rectangle(myPlayer.X, myPlayer.Y, Player.WIDTH, Player.HEIGHT);
                             pp.X = pp.X + 10;
                             pp.Y = pp.Y + 2;
                             pp.Height = pp.Height - 4;
@@ -2670,7 +2671,7 @@ namespace Galaxxor
                             {
                                 myPlayer.PlayerHasBeenShot();
                                 if (SoundOn == true) SoundExplosion.Play();
-                                BonusLevel = 0;
+                                BonusLevel = Bonus.TWO_SHOT_SINGLE;
                                 BonusShots = 0;
                             }
                         }
@@ -2685,8 +2686,8 @@ namespace Galaxxor
                     Rectangle mm;
                     Rectangle pp;
 
-                    mm = new Rectangle(m.X, m.Y, 6, 16);
-                    pp = new Rectangle(p.X, p.Y, 6, 16);
+                    mm = new Rectangle(m.X, m.Y, Missle.WIDTH, Missle.HEIGHT);
+                    pp = new Rectangle(p.X, p.Y, Missle.WIDTH, Missle.HEIGHT);
 
                     // Make the hit box a little bigger
                     mm.X = mm.X - 2;
@@ -2730,8 +2731,8 @@ namespace Galaxxor
                             Rectangle pp;
                             // The bonus ship's hit box is fixed at Y = 25, so only its X position
                             // matters. The 130x42 sprite is inset by 4 to 122x34.
-                            bb = new Rectangle((int)myBonus.X, 25, 130, 42);
-                            pp = new Rectangle(p.X, p.Y, 6, 16);
+                            bb = new Rectangle((int)myBonus.X, 25, Bonus.WIDTH, Bonus.HEIGHT);
+                            pp = new Rectangle(p.X, p.Y, Missle.WIDTH, Missle.HEIGHT);
 
                             // Make the hit box a little smaller for the Bonus
                             bb.X = bb.X + 4;
@@ -2759,8 +2760,8 @@ namespace Galaxxor
                     Rectangle pp;
                     Rectangle bb;
                     bool Hit;
-                    pp = new Rectangle(myPlayer.X, myPlayer.Y, 32, 32);
-                    bb = new Rectangle((int)myBonus.BenderX, (int)myBonus.BenderY, 51, 30);
+                    pp = new Rectangle(myPlayer.X, myPlayer.Y, Player.WIDTH, Player.HEIGHT);
+                    bb = new Rectangle((int)myBonus.BenderX, (int)myBonus.BenderY, Bonus.BENDER_WIDTH, Bonus.BENDER_HEIGHT);
                     Hit = false;
 
                     // Make the hit box a little smaller for the Player
@@ -2771,7 +2772,7 @@ namespace Galaxxor
 
                     if (pp.Intersects(bb)) Hit = true;
 
-                    pp = new Rectangle(myPlayer.X, myPlayer.Y, 32, 32);
+                    pp = new Rectangle(myPlayer.X, myPlayer.Y, Player.WIDTH, Player.HEIGHT);
                     pp.X = pp.X + 10;
                     pp.Y = pp.Y + 2;
                     pp.Height = pp.Height - 4;
@@ -2873,7 +2874,7 @@ namespace Galaxxor
             int BugsAlive = 0;
             for (int i = 0; i < myBugs.Length; i++)
             {
-                if (myBugs[i].Mode != 6) BugsAlive++;
+                if (myBugs[i].Mode != Enemy.MODE_DEAD) BugsAlive++;
             }
 
             if (BugsAlive > 0) IsActive = true;

@@ -62,25 +62,25 @@ namespace Galaxxor
             WavePosition = SetWavePosition;
 
             // Faster levels start each follower in a wave closer behind the one ahead.
-            if (myLevel.EnemySpeedLevel == 1)
+            if (myLevel.EnemySpeedLevel == Level.ENEMY_SPEED_SLOW)
             {
                 Speed = 5;
                 myClock = -8 * WavePosition;
             }
 
-            if (myLevel.EnemySpeedLevel == 2)
+            if (myLevel.EnemySpeedLevel == Level.ENEMY_SPEED_MEDIUM)
             {
                 Speed = 7;
                 myClock = -6 * WavePosition;
             }
 
-            if (myLevel.EnemySpeedLevel == 3)
+            if (myLevel.EnemySpeedLevel == Level.ENEMY_SPEED_FAST)
             {
                 Speed = 9;
                 myClock = -5 * WavePosition;
             }
 
-            if (myLevel.LevelPattern == 1)
+            if (myLevel.LevelPattern == Level.PATTERN_CLASSIC1)
             {
                 if (WaveNumber == 0)
                 {
@@ -114,7 +114,7 @@ namespace Galaxxor
                 }
             }
 
-            if (myLevel.LevelPattern == 2)
+            if (myLevel.LevelPattern == Level.PATTERN_CLASSIC2)
             {
                 if (WaveNumber == 0)
                 {
@@ -148,7 +148,7 @@ namespace Galaxxor
                 }
             }
 
-            if (myLevel.LevelPattern == 3)
+            if (myLevel.LevelPattern == Level.PATTERN_CLASSIC3_FAST)
             {
                 if (WaveNumber == 0)
                 {
@@ -182,7 +182,7 @@ namespace Galaxxor
                 }
             }
 
-            if (myLevel.LevelPattern == 4)
+            if (myLevel.LevelPattern == Level.PATTERN_H1)
             {
                 if (WaveNumber == 0)
                 {
@@ -216,7 +216,7 @@ namespace Galaxxor
                 }
             }
 
-            if (myLevel.LevelPattern == 5)
+            if (myLevel.LevelPattern == Level.PATTERN_H2)
             {
                 if (WaveNumber == 0)
                 {
@@ -250,7 +250,7 @@ namespace Galaxxor
                 }
             }
 
-            if (myLevel.LevelPattern == 6)
+            if (myLevel.LevelPattern == Level.PATTERN_H3)
             {
                 if (WaveNumber == 0)
                 {
@@ -290,7 +290,7 @@ namespace Galaxxor
                 }
             }
 
-            if (myLevel.LevelPattern == 7)
+            if (myLevel.LevelPattern == Level.PATTERN_H4)
             {
                 if (WaveNumber == 0)
                 {
@@ -330,7 +330,7 @@ namespace Galaxxor
                 }
             }
 
-            if (myLevel.LevelPattern == 8)
+            if (myLevel.LevelPattern == Level.PATTERN_H5)
             {
                 if (WaveNumber == 0)
                 {
@@ -364,7 +364,7 @@ namespace Galaxxor
                 }
             }
 
-            if (myLevel.LevelPattern == 9)
+            if (myLevel.LevelPattern == Level.PATTERN_EYE_IN_THE_SKY)
             {
                 if (WaveNumber == 0)
                 {
@@ -380,7 +380,7 @@ namespace Galaxxor
                 }
             }
 
-            if (myLevel.LevelPattern == 10)
+            if (myLevel.LevelPattern == Level.PATTERN_BONUS_1)
             {
                 if (WaveNumber == 0)
                 {
@@ -414,7 +414,7 @@ namespace Galaxxor
                 }
             }
 
-            if (myLevel.LevelPattern == 11)
+            if (myLevel.LevelPattern == Level.PATTERN_BONUS_2)
             {
                 if (WaveNumber == 0)
                 {
@@ -448,7 +448,7 @@ namespace Galaxxor
                 }
             }
 
-            if (myLevel.LevelPattern == 12)
+            if (myLevel.LevelPattern == Level.PATTERN_BONUS_3)
             {
                 if (WaveNumber == 0)
                 {
@@ -487,9 +487,9 @@ namespace Galaxxor
             // Every ship starts out waiting. Update decides when its wave may enter.
             Mode = MODE_WAITING_IN_THE_WINGS;
 
-            if (Type == 1) myTexture = Game.Content.Load<Texture2D>("Sprites/Enemy1");
-            if (Type == 2) myTexture = Game.Content.Load<Texture2D>("Sprites/Enemy2");
-            if (Type == 3) myTexture = Game.Content.Load<Texture2D>("Sprites/Enemy3");
+            if (Type == TYPE_BEE) myTexture = Game.Content.Load<Texture2D>("Sprites/Enemy1");
+            if (Type == TYPE_BUTTERFLY) myTexture = Game.Content.Load<Texture2D>("Sprites/Enemy2");
+            if (Type == TYPE_BOSS) myTexture = Game.Content.Load<Texture2D>("Sprites/Enemy3");
             if (Type == 4) myTexture = Game.Content.Load<Texture2D>("Sprites/Enemy4");
             // The explosion sheet is loaded for every type, since any of them can die.
             myExplosion = Game.Content.Load<Texture2D>("Sprites/EnemyExplode");
@@ -565,9 +565,9 @@ namespace Galaxxor
                 }
 
 
-                // Patterns 6 and 7 override that rule. Every wave after the first waits only for
+                // Patterns H3 and H4 override that rule. Every wave after the first waits only for
                 // wave 0.
-                if (myLevel.LevelPattern == 6 || myLevel.LevelPattern == 7)
+                if (myLevel.LevelPattern == Level.PATTERN_H3 || myLevel.LevelPattern == Level.PATTERN_H4)
                 {
                     if (WaveNumber >= 1)
                     {
@@ -589,7 +589,7 @@ namespace Galaxxor
             {
                 if ((AttachedToTheLeftOf == null) && (AttachedToTheRightOf == null))
                 {
-                    if (myLevel.LevelPattern == 1) 
+                    if (myLevel.LevelPattern == Level.PATTERN_CLASSIC1) 
                     {
                         if (WaveNumber == 0)
                         {
@@ -628,7 +628,7 @@ namespace Galaxxor
                         
                     }
 
-                    if (myLevel.LevelPattern == 2)
+                    if (myLevel.LevelPattern == Level.PATTERN_CLASSIC2)
                     {
                         if (WaveNumber == 0)
                         {
@@ -667,7 +667,7 @@ namespace Galaxxor
 
                     }
 
-                    if (myLevel.LevelPattern == 3)
+                    if (myLevel.LevelPattern == Level.PATTERN_CLASSIC3_FAST)
                     {
                         if (WaveNumber == 0)
                         {
@@ -702,7 +702,7 @@ namespace Galaxxor
 
                     }
 
-                    if (myLevel.LevelPattern == 4)
+                    if (myLevel.LevelPattern == Level.PATTERN_H1)
                     {
                         if (WaveNumber == 0)
                         {
@@ -750,7 +750,7 @@ namespace Galaxxor
 
                     }
 
-                    if (myLevel.LevelPattern == 5)
+                    if (myLevel.LevelPattern == Level.PATTERN_H2)
                     {
                         if (WaveNumber == 0)
                         {
@@ -793,7 +793,7 @@ namespace Galaxxor
 
                     }
 
-                    if (myLevel.LevelPattern == 6)
+                    if (myLevel.LevelPattern == Level.PATTERN_H3)
                     {
                         if (WaveNumber == 0)
                         {
@@ -801,7 +801,7 @@ namespace Galaxxor
                             if (Y >= 300) Mode = MODE_FLYING_INTO_POSITION;
                         }
 
-                        // Pattern 6 waves 1 and beyond do not integrate motion. Position is
+                        // Pattern H3 waves 1 and beyond do not integrate motion. Position is
                         // recomputed each frame as a circle around (235,250), taking about 103
                         // frames per full turn once the clock passes 70. Before that, the ship
                         // sits 6 pixels further left for each frame remaining, so it slides in
@@ -879,7 +879,7 @@ namespace Galaxxor
                         }
                     }
 
-                    if (myLevel.LevelPattern == 7)
+                    if (myLevel.LevelPattern == Level.PATTERN_H4)
                     {
                         if (WaveNumber == 0)
                         {
@@ -889,7 +889,7 @@ namespace Galaxxor
 
                         if (WaveNumber >= 1)
                         {
-                            // Pattern 7 alternates 3 and 4 degree turns, an average of 3.5 per
+                            // Pattern H4 alternates 3 and 4 degree turns, an average of 3.5 per
                             // frame, which gives a slowly drifting loop. The extra 1-pixel rise
                             // every 10 frames makes the loop creep upward.
                             if (myClock % 10 == 0) Y -= 1;
@@ -908,7 +908,7 @@ namespace Galaxxor
                     }
 
 
-                    if (myLevel.LevelPattern == 8)
+                    if (myLevel.LevelPattern == Level.PATTERN_H5)
                     {
                         if (WaveNumber == 0)
                         {
@@ -949,7 +949,7 @@ namespace Galaxxor
                             if (myClock == 115) Mode = MODE_FLYING_INTO_POSITION;
                         }
                     }
-                    if (myLevel.LevelPattern == 9)
+                    if (myLevel.LevelPattern == Level.PATTERN_EYE_IN_THE_SKY)
                     {
                         if (WaveNumber == 0)
                         {
@@ -1009,7 +1009,7 @@ namespace Galaxxor
                         }
                     }
 
-                    if (myLevel.LevelPattern == 10)
+                    if (myLevel.LevelPattern == Level.PATTERN_BONUS_1)
                     {
                         if (WaveNumber == 0)
                         {
@@ -1021,7 +1021,7 @@ namespace Galaxxor
                             
                             MoveForward();
 
-                            // Patterns 10 to 12 are fly-through waves. Ships are marked dead when
+                            // The bonus patterns are fly-through waves. Ships are marked dead when
                             // they leave the screen or their clock runs out, and never take a
                             // formation slot.
                             if (X < -50) Mode = MODE_DEAD;
@@ -1054,7 +1054,7 @@ namespace Galaxxor
                         }
                     }
 
-                    if (myLevel.LevelPattern == 11)
+                    if (myLevel.LevelPattern == Level.PATTERN_BONUS_2)
                     {
                         if (WaveNumber == 0)
                         {
@@ -1103,7 +1103,7 @@ namespace Galaxxor
                         }
                     }
 
-                    if (myLevel.LevelPattern == 12)
+                    if (myLevel.LevelPattern == Level.PATTERN_BONUS_3)
                     {
                         if (WaveNumber == 0)
                         {
@@ -1431,8 +1431,8 @@ namespace Galaxxor
 
                 r.X = 2;
                 r.Y = 2;
-                r.Width = 32;
-                r.Height = 32;
+                r.Width = WIDTH;
+                r.Height = HEIGHT;
 
                 while (z > 0)
                 {
@@ -1684,10 +1684,10 @@ namespace Galaxxor
         /// </summary>
         public void SetInvincibility(Boolean Value)
         {
-            if ((Type == 1) && (Value) == true) myTexture = Game.Content.Load<Texture2D>("Sprites/Enemy1INV");
-            if ((Type == 1) && (Value) == false) myTexture = Game.Content.Load<Texture2D>("Sprites/Enemy1");
-            if ((Type == 2) && (Value) == true) myTexture = Game.Content.Load<Texture2D>("Sprites/Enemy2INV");
-            if ((Type == 2) && (Value) == false) myTexture = Game.Content.Load<Texture2D>("Sprites/Enemy2");
+            if ((Type == TYPE_BEE) && (Value) == true) myTexture = Game.Content.Load<Texture2D>("Sprites/Enemy1INV");
+            if ((Type == TYPE_BEE) && (Value) == false) myTexture = Game.Content.Load<Texture2D>("Sprites/Enemy1");
+            if ((Type == TYPE_BUTTERFLY) && (Value) == true) myTexture = Game.Content.Load<Texture2D>("Sprites/Enemy2INV");
+            if ((Type == TYPE_BUTTERFLY) && (Value) == false) myTexture = Game.Content.Load<Texture2D>("Sprites/Enemy2");
            
             Invincible = Value;
         }
@@ -1698,7 +1698,7 @@ namespace Galaxxor
         /// </summary>
         public void EnemyHasBeenShot()
         {
-            if (Type == 3)
+            if (Type == TYPE_BOSS)
             {
                 Type = 4;
                 myTexture = Game.Content.Load<Texture2D>("Sprites/Enemy4");
@@ -1716,9 +1716,9 @@ namespace Galaxxor
             Mode = MODE_ATTACKING;
             myClock = 0;
 
-            if (myLevel.EnemySpeedLevel == 1) Speed = 3;
-            if (myLevel.EnemySpeedLevel == 2) Speed = 5;
-            if (myLevel.EnemySpeedLevel == 3) Speed = 7;
+            if (myLevel.EnemySpeedLevel == Level.ENEMY_SPEED_SLOW) Speed = 3;
+            if (myLevel.EnemySpeedLevel == Level.ENEMY_SPEED_MEDIUM) Speed = 5;
+            if (myLevel.EnemySpeedLevel == Level.ENEMY_SPEED_FAST) Speed = 7;
 
             // The side of the screen sets the direction, with the left half using the odd
             // patterns. Wave position modulo 3 picks the family: 0 gives weave 1/2, 1 gives curve
@@ -1731,7 +1731,7 @@ namespace Galaxxor
             // choice depends on the current millisecond, and each window covers 66 of 1000 values,
             // so each type has about a 6.6% chance. Those types die when they leave the screen
             // instead of returning.
-            if ((LevelNumber >= 4) && (Type == 1))
+            if ((LevelNumber >= 4) && (Type == TYPE_BEE))
             {
                 int r = (System.DateTime.Now.Millisecond);
                 if ((r > 100) && (r <= 166))

@@ -99,8 +99,8 @@ namespace Galaxxor {
             if (BONUS_STATUS == Bonus.STATUS_FLYING) {
                 FramePosition.X = 2;
                 FramePosition.Y = 2;
-                FramePosition.Width = 130;
-                FramePosition.Height = 42;
+                FramePosition.Width = WIDTH;
+                FramePosition.Height = HEIGHT;
                 Screenposition.X = (int)X;
                 Screenposition.Y = (int)Y;
                 spriteBatch.Draw(myTexture, Screenposition, FramePosition, Color.White);
@@ -109,8 +109,8 @@ namespace Galaxxor {
             if (BONUS_STATUS == Bonus.STATUS_EXPLODING) {
                 FramePosition.X = 2;
                 FramePosition.Y = 2;
-                FramePosition.Width = 130;
-                FramePosition.Height = 42;
+                FramePosition.Width = WIDTH;
+                FramePosition.Height = HEIGHT;
                 // DeathAnimation 0..4 uses the first explosion frame, 5..8 the second, 9..11 the
                 // third; source frames sit 132 pixels apart.
                 if (DeathAnimation <= 4)

@@ -2242,13 +2242,13 @@ namespace Galaxxor
                                     Random r = new Random();
                                     // Pan ranges from -0.5 to 0.499, so shots sound slightly
                                     // off-centre at random.
-                                    float balance = (float)r.Next(1000);
+                                    float balance = r.Next(1000);
                                     balance /= 1000.0f;
                                     balance -= 0.5f;
 
                                     // Volume ranges from 0.4 to 1.398 before it is clamped. About
                                     // 40 percent of shots therefore play at full volume.
-                                    float volume = (float)r.Next(500);
+                                    float volume = r.Next(500);
                                     volume /= 500.0f;
                                     volume += 0.4f;
                                     if (volume > 1.0f) volume = 1.0f;
@@ -2564,11 +2564,11 @@ namespace Galaxxor
                         if (SoundOn == true)
                         {
                             Random r = new Random();
-                            float balance = (float)r.Next(1000);
+                            float balance = r.Next(1000);
                             balance /= 1000.0f;
                             balance -= 0.5f;
 
-                            float volume = (float)r.Next(100);
+                            float volume = r.Next(100);
                             volume /= 100.0f;
                             volume += 0.05f;
                             if (volume > 1.0f) volume = 1.0f;

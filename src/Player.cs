@@ -158,7 +158,7 @@ namespace Galaxxor
                 Location.X = X;
                 // Puts the trail 4 pixels up into the bottom of the 32-high ship so the two
                 // overlap.
-                Location.Y = Y + 32 - 4;
+                Location.Y = Y + HEIGHT - 4;
                 if (BlastBlue == true)
                     spriteBatch.Draw(myBlur, Location, Color.LightBlue);
                 else
@@ -220,7 +220,7 @@ namespace Galaxxor
                 // apart. Rumble stays full for the same 16 frames and is off after that.
                 if (DeathClock < 16)
                 {
-                    MyVibrate = (float)1.0f;
+                    MyVibrate = 1.0f;
                     sourceRectangle.X = 2;
                     sourceRectangle.Y = 2;
                     sourceRectangle.Width = 64;
@@ -378,8 +378,8 @@ namespace Galaxxor
                 float X;
                 // The left motor is Y / 400 clamped to 0..1: full while Y is 400 or more, then
                 // fading to nothing as the ship reaches the top.
-                X = (float)Y;
-                X /= (float)400;
+                X = Y;
+                X /= 400;
                 if (X > 1.0f) X = 1.0f;
                 if (X < 0.0f) X = 0.0f;
                 GamePad.SetVibration(PlayerIndex.One, X, 1.0f);

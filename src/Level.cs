@@ -2506,19 +2506,19 @@ namespace Galaxxor
 
             // Counts every remaining enemy, whether or not it is in the grid. Invincible and
             // vulnerable ones are counted separately.
-            int NumberOfEnemiesAtHomeGrid = 0 ;
-            int NumberOfInvincibleEnemiesAtHomeGrid = 0 ;
+            int NumberOfVulnerableEnemiesLeft = 0 ;
+            int NumberOfInvincibleEnemiesLeft = 0 ;
             for (int i = 0; i < myBugs.Length; i++)
             {
                 if (myBugs[i].Mode != Enemy.MODE_DEAD)
                 {
                     if (myBugs[i].Invincible == true)
                     {
-                        NumberOfInvincibleEnemiesAtHomeGrid++;
+                        NumberOfInvincibleEnemiesLeft++;
                     }
                     else
                     {
-                        NumberOfEnemiesAtHomeGrid++;
+                        NumberOfVulnerableEnemiesLeft++;
                     }
                 }
             }
@@ -2527,9 +2527,9 @@ namespace Galaxxor
             {
                 // Fading starts only when no vulnerable enemies are left and at least one
                 // invincible one remains. The flag then stays set until the next LevelInit.
-                if (NumberOfEnemiesAtHomeGrid == 0) // Fade the invincible ones in...
+                if (NumberOfVulnerableEnemiesLeft == 0) // Fade the invincible ones in...
                 {
-                    if (NumberOfInvincibleEnemiesAtHomeGrid > 0)
+                    if (NumberOfInvincibleEnemiesLeft > 0)
                     {
                         InvStartToFade = true;
                         // Enemies lose invincibility one at a time, every 200 ms, so the shield
@@ -2864,8 +2864,8 @@ namespace Galaxxor
 
         /// <summary>
         /// Reports the stage as active while any enemy or enemy missile remains. After that it
-        /// reports active for 49 more calls and then returns false. The delay counter is not reset
-        /// in the code shown, so the delay happens only once.
+        /// reports active for 49 more calls and then returns false. The delay counter is never reset,
+        /// so the delay happens only once.
         /// </summary>
         public bool LevelIsActive() // Return false if the level is done
         {

@@ -274,9 +274,7 @@ namespace Galaxxor
 
         private void DrawBackground()
         {
-            int X = 0;
-            int Y = 0;
-            Vector2 FontPos = new Vector2(X, Y);
+            Vector2 Position = new Vector2(0, 0);
             Texture2D myStar;
 
             myStar = Star2;
@@ -300,10 +298,10 @@ namespace Galaxxor
                 if (x == 7)
                     myStar = Star8;
 
-                FontPos.X = 0;
-                FontPos.Y = StarPieces[x];
+                Position.X = 0;
+                Position.Y = StarPieces[x];
 
-                spriteBatch.Draw(myStar, FontPos, Color.White);
+                spriteBatch.Draw(myStar, Position, Color.White);
 
             }
 
@@ -359,9 +357,9 @@ namespace Galaxxor
 
 
 
-            FontPos.X = 0;
-            FontPos.Y = BlueCloudY;
-            spriteBatch.Draw(Cloud, FontPos, CloudColor);
+            Position.X = 0;
+            Position.Y = BlueCloudY;
+            spriteBatch.Draw(Cloud, Position, CloudColor);
 
         }
 

@@ -2233,7 +2233,7 @@ namespace Galaxxor
                                 if (ShotsFired % 55 == 0)
                                 {
                                     SoundKillEnemy.Play();
-                                }// Every 55th shot plays this sound instead of the firing sound.
+                                }
                                 else
                                 {
                                     // A new Random is created on each shot and seeded from the

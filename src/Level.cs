@@ -2864,8 +2864,8 @@ namespace Galaxxor
 
         /// <summary>
         /// Reports the stage as active while any enemy or enemy missile remains. After that it
-        /// reports active for 49 more calls and then returns false. The delay counter is never reset,
-        /// so the delay happens only once.
+        /// reports active for 49 more calls and then returns false. The delay counter is never
+        /// reset, so the delay happens only once.
         /// </summary>
         public bool LevelIsActive() // Return false if the level is done
         {
